@@ -3,11 +3,11 @@ using UnityEngine;
 public class gameManager : MonoBehaviour
 {
 	/// <summary>
-	/// Index i in this array, elements_values1 and elementsArr must describe the same item.
+	/// Index i in this array, matter_values and elementsArr must describe the same item.
 	/// </summary>
 	string[] elements_values = { "pen", "ball", "book", "hat", "water", "juice",
 		"milk","tea","Helium","watervapour","Air","nitrogen"};
-	string[] elements_values1 = { "solid", "solid", "solid", "solid", "liquid", "liquid",
+	string[] matter_values = { "solid", "solid", "solid", "solid", "liquid", "liquid",
 		"liquid", "liquid", "gasses", "gasses", "gasses", "gasses" };
 	public Sprite[] elementsArr;
 	/// <summary>
@@ -52,7 +52,7 @@ public class gameManager : MonoBehaviour
 
 		clone.GetComponent<SpriteRenderer>().sprite = elementsArr[shuffledArray1[currentProblem]];
 		clone.GetComponent<objectScript>().value = elements_values[shuffledArray1[currentProblem]];
-		clone.GetComponent<objectScript>().matter_value = elements_values1[shuffledArray1[currentProblem]];
+		clone.GetComponent<objectScript>().matter_value = matter_values[shuffledArray1[currentProblem]];
 
 
 		#endregion
@@ -112,9 +112,9 @@ public class gameManager : MonoBehaviour
 		{
 			// The upper bound is exclusive for ints, giving 0 to 11 here.
 			int random = Random.Range(0, _shuffledArray.Length);
-			int tempGO = _shuffledArray[i];
+			int temp = _shuffledArray[i];
 			_shuffledArray[i] = _shuffledArray[random];
-			_shuffledArray[random] = tempGO;
+			_shuffledArray[random] = temp;
 
 		}
 
