@@ -58,11 +58,11 @@ public class objectScript : MonoBehaviour {
 			temp = gameObject.transform.position;
 		}
 	}
-	IEnumerator mydelay(){
+	IEnumerator hideWrongAnim(){
 		yield return new WaitForSeconds (2f);
 		wrong_anim.gameObject.SetActive (false);
 	}
-	IEnumerator mydelay1(){
+	IEnumerator hideRightAnim(){
 		yield return new WaitForSeconds (2f);
 		right_anim.gameObject.SetActive (false);
 	}
@@ -73,10 +73,10 @@ public class objectScript : MonoBehaviour {
 		if (!gameIns.helpset && gameObject.tag != "Finish") {
 			if (hit) {
 				right_anim.gameObject.SetActive (true);
-				StartCoroutine (mydelay1 ());
+				StartCoroutine (hideRightAnim ());
 			} else {
 				wrong_anim.gameObject.SetActive (true);
-				StartCoroutine (mydelay ());
+				StartCoroutine (hideWrongAnim ());
 				if (!speakerAndMusicController.speakerHit) {
 					source.PlayOneShot (sound_wrong);
 				}
