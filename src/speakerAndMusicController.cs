@@ -54,8 +54,6 @@ public class speakerAndMusicController : MonoBehaviour {
 		if (music_hit == false) {
 			button.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = wrong_music;
 			music_hit = true;
-			music_hit = true;
-			music_hit = true;
 			Debug.Log("stop wrong sym");
 			// Needs an object named "Music" with a MusicController in the scene.
 			musicplay = GameObject.Find("Music").GetComponent <MusicController> ();
@@ -63,8 +61,6 @@ public class speakerAndMusicController : MonoBehaviour {
 		} else {
 			Debug.Log("stop right sym");
 			button.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = right_music;
-			music_hit = false;
-			music_hit = false;
 			music_hit = false;
 			musicplay = GameObject.Find("Music").GetComponent <MusicController> ();
 			musicplay.Awake();
